@@ -4,8 +4,6 @@ using Renrebex.BubbleShooterBattle.Controller.Logic.Common;
 using Renrebex.Util;
 using Renrebex.Analytics.Tracking;
 using Renrebex.UI;
-using Renrebex.BubbleShooterBattle.Controller.Ui.Dialog;
-using Renrebex.BubbleShooterBattle.Controller.Ads;
 
 namespace Renrebex.BubbleShooterBattle.Controller.Logic {
 	public class SignInController : StateControllerBehaviour<SignInUiController> {

@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using Renrebex.BubbleShooterBattle;
+using Renrebex.BubbleShooterBattle.GameState;
+using Renrebex.BubbleShooterBattle.GameState.DialogState;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Player {
+    /// <summary>
+    /// The engine's part: starts the scene and hands Main the host's events, one a line.
+    /// </summary>
+    public class Host {
+        public GameObject Root { get; private set; }
+
+        /// <summary>Builds the scene and runs its first frame, where Main starts.</summary>
+        public static Host Start() {
+            EngineHost.Reset();
+            Host host = new Host { Root = Scene.Build() };
+            EngineHost.Frame();
+            return host;
+        }
+
+        public string Status() {
+            BaseDialogState dialog = Main.Instance.DialogStateManager.CurrentState;
+            return string.Format("state: {0}, dialog: {1}{2}",
+                Main.Instance.GameStateManager.CurrentState,
+                dialog == null ? "none" : dialog.DialogName,
+                Main.Instance.InProgressDialogController.IsActive ? ", in progress" : "");
+        }
+
+        /// <summary>Handles one host event and returns the status line that follows it.</summary>
+        public string Handle(string line) {
+            string[] words = line.Trim().Split(new[] { ' ' }, 2);
+            string argument = words.Length > 1 ? words[1].Trim() : "";
+            switch (words[0]) {
+                case "frames":
+                    for (int i = int.Parse(argument, CultureInfo.InvariantCulture); i > 0; i--) {
+                        EngineHost.Frame();
+                    }
+                    break;
+                case "tap":
+                    Tap(argument);
+                    break;
+                case "state":
+                    BsbGameStateManager states = Main.Instance.GameStateManager;
+                    states.ChangeState((BaseGameState)typeof(BsbGameStateManager).GetProperty(argument + "State").GetValue(states));
+                    break;
+                case "dialog":
+                    OpenDialog(argument);
+                    break;
+                default:
+                    throw new ArgumentException("unknown event: " + line);
+            }
+            return Status();
+        }
+
+        /// <summary>Taps the active button of that name; the tap is handled within one frame.</summary>
+        public void Tap(string name) {
+            Button button = Find(Root.transform, name);
+            if (button == null) {
+                throw new ArgumentException("no active button named " + name);
+            }
+            button.onClick.Invoke();
+            EngineHost.Frame();
+        }
+
+        private static Button Find(Transform parent, string name) {
+            for (int i = 0; i < parent.childCount; i++) {
+                Transform child = parent.GetChild(i);
+                if (!child.gameObject.activeSelf) {
+                    continue;
+                }
+                Button button = child.gameObject.name == name ? child.GetComponent<Button>() : Find(child, name);
+                if (button != null) {
+                    return button;
+                }
+            }
+            return null;
+        }
+
+        private static void OpenDialog(string name) {
+            BsbDialogStateManager dialogs = Main.Instance.DialogStateManager;
+            switch (name) {
+                case "YouLeft":
+                    dialogs.ChangeState(new YouLeftDialogState(dialogs));
+                    break;
+                default:
+                    throw new ArgumentException("unknown dialog: " + name);
+            }
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using Renrebex.StateManagement;
+
+namespace Renrebex.BubbleShooterBattle.GameState {
+    public class BsbGameStateManager : StateManager {
+        public BaseGameState CurrentState { get; private set; }
+
+        public HomeState HomeState { get; private set; }
+        public SignInState SignInState { get; private set; }
+
+        public BsbGameStateManager() {
+            HomeState = new HomeState();
+            SignInState = new SignInState();
+        }
+
+        /// <summary>Pre-exits the current state, then enters the next one.</summary>
+        public void ChangeState(BaseGameState nextState, object data = null) {
+            RunChange(() => {
+                BaseGameState previousState = CurrentState;
+                if (previousState != null) {
+                    previousState.OnPreExit(nextState, data);
+                }
+                CurrentState = nextState;
+                if (nextState != null) {
+                    nextState.OnEnter(previousState, data);
+                }
+            });
+        }
+
+        public void OnAction(GameAction action, object data) {
+            ActionTriggeredInUpdate = true;
+            if (CurrentState != null) {
+                CurrentState.OnAction(action, data);
+            }
+        }
+
+        public void OnUpdate() {
+            if (CurrentState != null) {
+                CurrentState.OnUpdate();
+            }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Renrebex.BubbleShooterBattle.GameState {
+    // Game action button ids.
+    public enum GameAction {
+        Close,
+        Play,
+        SignIn
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace Renrebex.Util {
+    /// <summary>Values kept across starts, on PlayerPrefs.</summary>
+    public static class UserPrefs {
+        public static bool GetBool(string key, bool defaultValue) {
+            return PlayerPrefs.GetInt(key, defaultValue ? 1 : 0) != 0;
+        }
+
+        public static void SetBool(string key, bool value) {
+            PlayerPrefs.SetInt(key, value ? 1 : 0);
+            PlayerPrefs.Save();
+        }
+    }
+}
