@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using Renrebex.BubbleShooterBattle;
 using Renrebex.BubbleShooterBattle.GameState;
 using Renrebex.BubbleShooterBattle.GameState.DialogState;
+using Renrebex.BubbleShooterBattle.Models;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -50,6 +52,11 @@ namespace Player {
                 case "dialog":
                     OpenDialog(argument);
                     break;
+                case "grid":
+                    Main.Instance.GridManager.OnGridResponse(File.ReadAllText(argument));
+                    TournamentManager tournament = Main.Instance.TournamentManager;
+                    return Status() + string.Format("\ntournament: {0}, previous: {1}, ends in {2:N0} s",
+                        tournament.CurrentName, tournament.PreviousName, (Main.Instance.GridConfiguration.LeagueReset - GlobalOptions.ServerTime) / 1000);
                 default:
                     throw new ArgumentException("unknown event: " + line);
             }

@@ -1,6 +1,5 @@
 using System;
 using Renrebex.Analytics.Google.HitBuilders;
-using Renrebex.BubbleShooterBattle.Controller.Dialog.TournamentDialogScreen;
 using Renrebex.BubbleShooterBattle.Controller.Dialog;
 using Renrebex.BubbleShooterBattle.Models;
 using Renrebex.BubbleShooterBattle.Multiplayer.Models;
@@ -149,10 +148,10 @@ namespace Renrebex.BubbleShooterBattle
 						// Adding 1 rounds the remaining time up, so 0 is reached only once the end
 						// time has passed; 999 ms left gives 0 + 1 = 1 second.
 						int diff = (int)((endTime - nowTime) / 1000L) + 1;
-						// Once CancelUpdate has given up on a tournament, its ResetedId is stored
-						// in IgnoredTournament, so a timer that is still expired does not start
-						// another fetch on every frame.
-						if (diff <= 0 && IgnoredTournament != ResetedId) {
+						// Once CancelUpdate has given up on the ended (current) tournament, its id
+						// is stored in IgnoredTournament, so a timer that is still expired does not
+						// start another fetch on every frame.
+						if (diff <= 0 && IgnoredTournament != CurrentId) {
 								Fetch ();
 						}
 						if (diff < 0) {

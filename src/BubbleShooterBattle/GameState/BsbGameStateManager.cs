@@ -5,10 +5,16 @@ namespace Renrebex.BubbleShooterBattle.GameState {
         public BaseGameState CurrentState { get; private set; }
 
         public HomeState HomeState { get; private set; }
+        public PreMatchState PreMatchState { get; private set; }
+        public MatchState MatchState { get; private set; }
+        public PostMatchState PostMatchState { get; private set; }
         public SignInState SignInState { get; private set; }
 
         public BsbGameStateManager() {
             HomeState = new HomeState();
+            PreMatchState = new PreMatchState();
+            MatchState = new MatchState();
+            PostMatchState = new PostMatchState();
             SignInState = new SignInState();
         }
 

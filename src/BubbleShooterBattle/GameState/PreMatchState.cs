@@ -1,0 +1,4 @@
+namespace Renrebex.BubbleShooterBattle.GameState {
+    public class PreMatchState : BaseGameState {
+    }
+}
