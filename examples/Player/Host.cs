@@ -57,10 +57,29 @@ namespace Player {
                     TournamentManager tournament = Main.Instance.TournamentManager;
                     return Status() + string.Format("\ntournament: {0}, previous: {1}, ends in {2:N0} s",
                         tournament.CurrentName, tournament.PreviousName, (Main.Instance.GridConfiguration.LeagueReset - GlobalOptions.ServerTime) / 1000);
+                case "ad":
+                    Main.Instance.AdManager.OnOfflineBannerAdPress(argument);
+                    EngineHost.Frame();
+                    return Status() + "\nad opened: " + (Main.Instance.AdManager.OpenedAdId ?? "none");
+                case "pause":
+                case "resume":
+                    EngineHost.Pause(words[0] == "pause");
+                    return Status() + "\n" + Header();
                 default:
                     throw new ArgumentException("unknown event: " + line);
             }
             return Status();
+        }
+
+        /// <summary>The tournament header's layout: the name's and title's size, position and alignment.</summary>
+        public string Header() {
+            Transform header = Root.transform.Find("Canvas/TournamentHeader");
+            return Layout(header.Find("TournamentName")) + "; " + Layout(header.Find("TournamentTitle"));
+        }
+
+        private static string Layout(Transform transform) {
+            RectTransform rect = (RectTransform)transform;
+            return string.Format("{0} {1} at {2} {3}", rect.gameObject.name, rect.sizeDelta, rect.anchoredPosition, rect.GetComponent<Text>().alignment);
         }
 
         /// <summary>Taps the active button of that name; the tap is handled within one frame.</summary>

@@ -34,6 +34,24 @@ namespace Player {
             GameObject youLeft = Dialog("YouLeftDialog", screens, typeof(YouLeftDialogController));
             Set(youLeft.GetComponent<YouLeftDialogController>(), "CloseButton", ButtonOf<DialogActionButton>("YouLeftCloseButton", youLeft.transform));
 
+            GameObject difficulty = Ui("DifficultySelectScreen", screens, typeof(DifficultySelectUiController));
+            Set(difficulty.GetComponent<DifficultySelectUiController>(), "CloseButton", ButtonOf<GameActionButton>("DifficultyCloseButton", difficulty.transform));
+            foreach (string level in new[] { "Easy", "Medium", "Hard", "Insane" }) {
+                Set(difficulty.GetComponent<DifficultySelectUiController>(), level + "Button", ButtonOf<GameActionButton>(level + "Button", difficulty.transform));
+            }
+
+            GameObject header = Ui("TournamentHeader", screens, typeof(TournamentNameAndTitleSwitcherController));
+            Text name = Child<Text>("TournamentName", header.transform);
+            name.rectTransform.sizeDelta = new Vector2(300f, 60f);
+            name.rectTransform.anchoredPosition = new Vector2(0f, -40f);
+            name.alignment = TextAnchor.MiddleLeft;
+            Text title = Child<Text>("TournamentTitle", header.transform);
+            title.rectTransform.sizeDelta = new Vector2(300f, 40f);
+            title.rectTransform.anchoredPosition = new Vector2(0f, -90f);
+            title.alignment = TextAnchor.MiddleCenter;
+            Set(header.GetComponent<TournamentNameAndTitleSwitcherController>(), "TournamentNameRectTransform", name.rectTransform);
+            Set(header.GetComponent<TournamentNameAndTitleSwitcherController>(), "TournamentTitleRectTransform", title.rectTransform);
+
             root.SetActive(true);
             return root;
         }

@@ -1,5 +1,6 @@
 using Renrebex.Analytics.Google;
 using Renrebex.Analytics.Tracking;
+using Renrebex.BubbleShooterBattle.Ads;
 using Renrebex.BubbleShooterBattle.Controller.Dialog;
 using Renrebex.BubbleShooterBattle.GameState;
 using Renrebex.BubbleShooterBattle.GameState.DialogState;
@@ -38,6 +39,7 @@ namespace Renrebex.BubbleShooterBattle {
         public GridConfiguration GridConfiguration { get; private set; }
         public BsbGameStateManager GameStateManager { get; private set; }
         public BsbDialogStateManager DialogStateManager { get; private set; }
+        public BSBAdManager AdManager { get; private set; }
 
         private void Awake() {
             Instance = this;
@@ -56,6 +58,7 @@ namespace Renrebex.BubbleShooterBattle {
             GridConfiguration = new GridConfiguration(TournamentManager);
             GameStateManager = new BsbGameStateManager();
             DialogStateManager = new BsbDialogStateManager();
+            AdManager = new BSBAdManager();
 
             GridConfiguration.FirstGridLoaded = UserPrefs.GetBool(GridConfiguration.FirstGridLoadedKey, true);
             MultiplayerManager.Init();

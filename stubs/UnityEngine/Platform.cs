@@ -2,6 +2,7 @@
 // Resources folder beside the assembly, PlayerPrefs kept in a file, and the Application facts.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 
@@ -63,5 +64,33 @@ namespace UnityEngine {
                     ?? Path.Combine(Directory.GetCurrentDirectory(), "PersistentData");
             }
         }
+
+        /// <summary>
+        /// The language of this machine's locale setting (LC_ALL, LC_MESSAGES or LANG, such as
+        /// de_DE.UTF-8); Unknown where it names none.
+        /// </summary>
+        public static SystemLanguage systemLanguage {
+            get {
+                string locale = new[] { "LC_ALL", "LC_MESSAGES", "LANG" }
+                    .Select(Environment.GetEnvironmentVariable).FirstOrDefault(value => !string.IsNullOrEmpty(value)) ?? "";
+                SystemLanguage language;
+                try {
+                    CultureInfo culture = new CultureInfo(locale.Split('.', '@')[0].Replace('_', '-'));
+                    while (!culture.IsNeutralCulture && culture.Parent != CultureInfo.InvariantCulture) {
+                        culture = culture.Parent;
+                    }
+                    return Enum.TryParse(culture.EnglishName.Split(' ')[0], out language) ? language : SystemLanguage.Unknown;
+                } catch (CultureNotFoundException) {
+                    return SystemLanguage.Unknown;
+                }
+            }
+        }
+    }
+
+    public enum SystemLanguage {
+        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian,
+        Faroese, Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean,
+        Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian,
+        Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, Unknown
     }
 }

@@ -36,6 +36,8 @@ namespace Renrebex.BubbleShooterBattle.Ads
             {
                 return;
             }
+
+            base.OnOfflineBannerAdPress(adId);
         }
     }
 }

@@ -9,6 +9,7 @@ namespace Renrebex.BubbleShooterBattle.GameState {
         public MatchState MatchState { get; private set; }
         public PostMatchState PostMatchState { get; private set; }
         public SignInState SignInState { get; private set; }
+        public DifficultySelectState DifficultySelectState { get; private set; }
 
         public BsbGameStateManager() {
             HomeState = new HomeState();
@@ -16,6 +17,7 @@ namespace Renrebex.BubbleShooterBattle.GameState {
             MatchState = new MatchState();
             PostMatchState = new PostMatchState();
             SignInState = new SignInState();
+            DifficultySelectState = new DifficultySelectState();
         }
 
         /// <summary>Pre-exits the current state, then enters the next one.</summary>

@@ -18,6 +18,8 @@ namespace Renrebex.BubbleShooterBattle.Controller.Ui {
         [SerializeField] private RectTransform TournamentNameRectTransform;
         [SerializeField] private RectTransform TournamentTitleRectTransform;
 
+        private bool AlignmentsSwapped;
+
         private void SetLanguageDifferences() {
             SystemLanguage language = L10n.LocalizationManagerInstance.Language.Key;
 
@@ -39,11 +41,14 @@ namespace Renrebex.BubbleShooterBattle.Controller.Ui {
             Text name = TournamentNameRectTransform.GetComponent<Text>();
             Text title = TournamentTitleRectTransform.GetComponent<Text>();
 
-            // Each call swaps the two alignments, so a second call in the same session swaps them
-            // back, while the size and positions stay the same.
-            TextAnchor alignment = name.alignment;
-            name.alignment = title.alignment;
-            title.alignment = alignment;
+            // The two alignments are swapped once only, so a later call (on resume) keeps the
+            // layout that the first one made.
+            if (!AlignmentsSwapped) {
+                TextAnchor alignment = name.alignment;
+                name.alignment = title.alignment;
+                title.alignment = alignment;
+                AlignmentsSwapped = true;
+            }
         }
 
         protected override void Awake() {
