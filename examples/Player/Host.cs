@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Text;
 using Renrebex.BubbleShooterBattle;
 using Renrebex.BubbleShooterBattle.GameState;
 using Renrebex.BubbleShooterBattle.GameState.DialogState;
@@ -48,10 +49,15 @@ namespace Player {
                 case "state":
                     BsbGameStateManager states = Main.Instance.GameStateManager;
                     states.ChangeState((BaseGameState)typeof(BsbGameStateManager).GetProperty(argument + "State").GetValue(states));
-                    break;
+                    return argument == "Rank" ? Status() + RankCells() : Status();
                 case "dialog":
                     OpenDialog(argument);
                     break;
+                case "scroll":
+                    ScrollRect scroll = Root.transform.Find("Canvas/Leaderboard/LeaderboardList").GetComponent<ScrollRect>();
+                    scroll.content.position = new Vector3(0f, scroll.content.position.y + float.Parse(argument, CultureInfo.InvariantCulture), 0f);
+                    scroll.onValueChanged.Invoke(Vector2.zero);
+                    return Status() + "\n" + Fill("Top") + "; " + Fill("Bottom");
                 case "grid":
                     Main.Instance.GridManager.OnGridResponse(File.ReadAllText(argument));
                     TournamentManager tournament = Main.Instance.TournamentManager;
@@ -80,6 +86,27 @@ namespace Player {
         private static string Layout(Transform transform) {
             RectTransform rect = (RectTransform)transform;
             return string.Format("{0} {1} at {2} {3}", rect.gameObject.name, rect.sizeDelta, rect.anchoredPosition, rect.GetComponent<Text>().alignment);
+        }
+
+        /// <summary>The rank list's cells: icon, bonus, section name, splitter and shine.</summary>
+        private string RankCells() {
+            StringBuilder cells = new StringBuilder();
+            Transform content = Root.transform.Find("Canvas/RankScreen/RankList/Content");
+            for (int i = 0; i < content.childCount; i++) {
+                Transform cell = content.GetChild(i);
+                Image splitter = cell.Find("Splitter").GetComponent<Image>();
+                cells.AppendFormat("\n{0} {1} {2} | {3}{4}", cell.Find("RankIcon").GetComponent<Image>().sprite.name,
+                    cell.Find("SectionBonusText").GetComponent<Text>().text, cell.Find("SectionName").GetComponent<Text>().text,
+                    splitter.gameObject.activeSelf ? cell.Find("RankSplitterText").GetComponent<Text>().text + " " + splitter.sprite.name : "no splitter",
+                    cell.Find("Shine").gameObject.activeSelf ? " | shine" : "");
+            }
+            return cells.ToString();
+        }
+
+        /// <summary>A leaderboard fill: its height, and its color where it is shown.</summary>
+        public string Fill(string edge) {
+            Image fill = Root.transform.Find("Canvas/Leaderboard/" + edge + "Background").GetComponent<Image>();
+            return string.Format("{0} fill {1}", edge, fill.enabled ? fill.rectTransform.sizeDelta.y + " " + fill.color : "hidden");
         }
 
         /// <summary>Taps the active button of that name; the tap is handled within one frame.</summary>
@@ -111,6 +138,9 @@ namespace Player {
             switch (name) {
                 case "YouLeft":
                     dialogs.ChangeState(new YouLeftDialogState(dialogs));
+                    break;
+                case "RankInfo":
+                    dialogs.ChangeState(new RankInfoDialogState(dialogs), Main.Instance.GlobalOptions.LocalUser);
                     break;
                 default:
                     throw new ArgumentException("unknown dialog: " + name);

@@ -4,6 +4,18 @@ namespace UnityEngine {
     public class Canvas : Behaviour {
     }
 
+    /// <summary>Holds the animation parameters that the code sets.</summary>
+    public class Animator : Behaviour {
+        private readonly System.Collections.Generic.Dictionary<string, bool> bools = new System.Collections.Generic.Dictionary<string, bool>();
+
+        public void SetBool(string name, bool value) { bools[name] = value; }
+
+        public bool GetBool(string name) {
+            bool value;
+            return bools.TryGetValue(name, out value) && value;
+        }
+    }
+
     public class Sprite : Object {
     }
 

@@ -9,6 +9,7 @@ namespace Renrebex.BubbleShooterBattle.GameState {
         public MatchState MatchState { get; private set; }
         public PostMatchState PostMatchState { get; private set; }
         public SignInState SignInState { get; private set; }
+        public RankState RankState { get; private set; }
         public DifficultySelectState DifficultySelectState { get; private set; }
 
         public BsbGameStateManager() {
@@ -17,6 +18,7 @@ namespace Renrebex.BubbleShooterBattle.GameState {
             MatchState = new MatchState();
             PostMatchState = new PostMatchState();
             SignInState = new SignInState();
+            RankState = new RankState();
             DifficultySelectState = new DifficultySelectState();
         }
 

@@ -1,10 +1,7 @@
 using UnityEngine;
 using Renrebex.BubbleShooterBattle.Controller.Ui;
 using Rank = Core.Import.BubbleShooterBattle.BubbleShooterBattleData.Rank;
-using Renrebex.BubbleShooterBattle.Controller.Ads;
 using Core.Import.BubbleShooterBattle;
-using Renrebex.BubbleShooterBattle.Domain.Shop;
-using Renrebex.BubbleShooterBattle.Controller.Logic.Common.AlwaysShown;
 
 namespace Renrebex.BubbleShooterBattle.Controller.Logic {
 	/// <summary>

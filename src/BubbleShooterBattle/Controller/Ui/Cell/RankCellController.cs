@@ -6,6 +6,9 @@ using Rank = Core.Import.BubbleShooterBattle.BubbleShooterBattleData.Rank;
 using Renrebex.BubbleShooterBattle.Controller.Live.Services;
 
 namespace Renrebex.BubbleShooterBattle.Controller.UI.Cell {
+	// Renrebex.Text (localization) would hide the UI text type here.
+	using Text = UnityEngine.UI.Text;
+
 	public class RankCellController : AbstractCellController {
 
 		[SerializeField]

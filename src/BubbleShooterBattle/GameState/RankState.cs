@@ -1,0 +1,6 @@
+using Renrebex.BubbleShooterBattle.Controller.Ui;
+
+namespace Renrebex.BubbleShooterBattle.GameState {
+    public class RankState : GuiGameState<RankUiController> {
+    }
+}

@@ -1,0 +1,5 @@
+namespace Renrebex.UI {
+    /// <summary>The data of one row of a ScrollViewController.</summary>
+    public abstract class AbstractCellData {
+    }
+}
