@@ -139,6 +139,12 @@ namespace Player {
                 case "YouLeft":
                     dialogs.ChangeState(new YouLeftDialogState(dialogs));
                     break;
+                case "ChallengeFriends":
+                    dialogs.ChangeState(new ChallengeFriendsDialogState(dialogs));
+                    break;
+                case "InviteFriends":
+                    dialogs.ChangeState(new InviteFriendsDialogState(dialogs));
+                    break;
                 case "RankInfo":
                     dialogs.ChangeState(new RankInfoDialogState(dialogs), Main.Instance.GlobalOptions.LocalUser);
                     break;

@@ -88,6 +88,12 @@ namespace Player {
             Set(rankInfo.GetComponent<RankInfoDialogController>(), "NameText", Child<Text>("Name", rankInfo.transform));
             Set(rankInfo.GetComponent<RankInfoDialogController>(), "CloseButton", ButtonOf<DialogActionButton>("RankInfoCloseButton", rankInfo.transform));
 
+            foreach (string invite in new[] { "ChallengeFriends", "InviteFriends" }) {
+                GameObject dialog = Dialog(invite + "Dialog", screens, invite == "InviteFriends" ? typeof(InviteFriendsDialogController) : typeof(ChallengeFriendsDialogController));
+                Set(dialog.GetComponent<InviteFriendsDialogController>(), "InviteButton", ButtonOf<DialogActionButton>(invite + "InviteButton", dialog.transform));
+                Set(dialog.GetComponent<InviteFriendsDialogController>(), "CloseButton", ButtonOf<DialogActionButton>(invite + "CloseButton", dialog.transform));
+            }
+
             root.SetActive(true);
             return root;
         }
@@ -150,7 +156,11 @@ namespace Player {
 
         /// <summary>Sets a serialized field, as the engine does when it loads the scene.</summary>
         private static void Set(object target, string field, object value) {
-            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+            Type type = target.GetType();
+            while (type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) == null) {
+                type = type.BaseType;
+            }
+            type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
         }
     }
 }

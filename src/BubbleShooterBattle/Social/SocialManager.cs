@@ -21,5 +21,10 @@ namespace Renrebex.BubbleShooterBattle.Social {
                 }
             });
         }
+
+        /// <summary>Invites the player's Facebook friends with an app request.</summary>
+        public void InviteFacebookFriends() {
+            FB.AppRequest("Come and battle me with bubbles!");
+        }
     }
 }
