@@ -15,7 +15,11 @@ namespace Renrebex.BubbleShooterBattle.GameState.DialogState {
         public virtual void OnExit(BaseDialogState nextState, object data) {
         }
 
+        /// <summary>Back and close close the dialog; other actions do nothing unless a dialog handles them.</summary>
         public virtual void OnAction(DialogAction dialogAction, object data) {
+            if (dialogAction == DialogAction.BackButton || dialogAction == DialogAction.Close) {
+                ChangeState(null);
+            }
         }
 
         protected void ChangeState(BaseDialogState nextState) {

@@ -11,18 +11,11 @@ namespace Renrebex.BubbleShooterBattle.GameState.DialogState {
 
         /// <summary>Invite sends the Facebook invite and closes; back and close close.</summary>
         public override void OnAction(DialogAction dialogAction, object data) {
-            switch (dialogAction) {
-                case DialogAction.InviteFriends:
-                    Main.Instance.SocialManager.InviteFacebookFriends();
-                    ChangeState(null);
-                    break;
-                case DialogAction.BackButton:
-                case DialogAction.Close:
-                    ChangeState(null);
-                    break;
-                default:
-                    base.OnAction(dialogAction, data);
-                    break;
+            if (dialogAction == DialogAction.InviteFriends) {
+                Main.Instance.SocialManager.InviteFacebookFriends();
+                ChangeState(null);
+            } else {
+                base.OnAction(dialogAction, data);
             }
         }
     }
