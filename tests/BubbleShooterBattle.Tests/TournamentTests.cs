@@ -25,6 +25,8 @@ namespace BubbleShooterBattle.Tests {
             Game.Backend.Rankings.Add(new BSBFriendlyUser { Pid = "p1" });
             int willEnd = 0;
             tournament.TournamentWillEnd += () => willEnd++;
+            bool shownWhileFetching = false;
+            Game.Backend.OnSocialUsersSynced += (response, friends) => shownWhileFetching = Main.Instance.InProgressDialogController.IsActive;
 
             host.Handle("frames 2");
             Assert.Equal(1, willEnd);
@@ -34,6 +36,7 @@ namespace BubbleShooterBattle.Tests {
             Assert.Equal("state: HomeState, dialog: none", host.Handle("frames 2"));
 
             Assert.Equal(1, willEnd);
+            Assert.True(shownWhileFetching);
             Assert.Equal(State.UpdateReady, tournament.Stage);
             Assert.Equal("t2", tournament.ResetedId);
             Assert.Equal(8, tournament.Reward);
