@@ -156,11 +156,11 @@ namespace Player {
 
         /// <summary>Sets a serialized field, as the engine does when it loads the scene.</summary>
         private static void Set(object target, string field, object value) {
-            Type type = target.GetType();
-            while (type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) == null) {
-                type = type.BaseType;
+            FieldInfo info = null;
+            for (Type type = target.GetType(); info == null; type = type.BaseType) {
+                info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
             }
-            type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+            info.SetValue(target, value);
         }
     }
 }
