@@ -289,6 +289,7 @@ namespace Renrebex.BubbleShooterBattle
 				{
 						Stage = TournamentState.NewTournamentNotification;
 						ResetedUserStateRequestCounter = 0;
+						TournamentEndMessageRequestCounter = 0;
 						Claimed = true;
 						IsFriendUpdated = false;
 						IsMessageUpdated = false;

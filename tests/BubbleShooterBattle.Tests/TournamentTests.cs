@@ -1,6 +1,7 @@
 using Renrebex.Analytics.Tracking;
 using Renrebex.BubbleShooterBattle;
 using Renrebex.BubbleShooterBattle.Models;
+using Renrebex.BubbleShooterBattle.Multiplayer;
 using Renrebex.BubbleShooterBattle.Multiplayer.Models;
 using Xunit;
 using State = Renrebex.BubbleShooterBattle.TournamentManager.TournamentState;
@@ -86,6 +87,42 @@ namespace BubbleShooterBattle.Tests {
             Main.Instance.MessagingManager.UpdateMessages(true);
             Assert.True(late.Read);
             Assert.Equal(State.Normal, tournament.Stage);
+        }
+
+        /// <summary>The server gets the end message while the given pull is handed out, so the next pull brings it.</summary>
+        private static void MessageArrivesDuringPull(int pull, TournamentMessage message) {
+            MessagingManager messaging = Main.Instance.MessagingManager;
+            MessagingManager.OnMessagesPullDelegate arrive = () => {
+                if (--pull == 0) {
+                    Game.Backend.Mailbox.Add(message);
+                }
+            };
+            messaging.OnMessagesPull = arrive + messaging.OnMessagesPull;
+        }
+
+        [Fact]
+        public void EachTournamentEndGetsAllThreeMessagePulls() {
+            Player.Host host = StartWithTournament();
+            TournamentManager tournament = Main.Instance.TournamentManager;
+            Game.Backend.UnclaimedTournamentId = "t2";
+            TournamentMessage first = new TournamentMessage("t2");
+            MessageArrivesDuringPull(1, first);
+            GlobalOptions.ServerTimeOffset = 61000;
+            host.Handle("frames 1");
+            Assert.Equal(State.UpdateReady, tournament.Stage);
+
+            // The reward is claimed and the new tournament shown (by dialogs outside these scripts).
+            Main.Instance.MessagingManager.MarkAsRead(first);
+            tournament.Stage = State.WaitingForClaimConfirmation;
+            Main.Instance.MessagingManager.UpdateMessages(true);
+            tournament.Stage = State.Normal;
+
+            // The next end's message comes with the third pull, the last one allowed.
+            Game.Backend.UnclaimedTournamentId = "t3";
+            MessageArrivesDuringPull(2, new TournamentMessage("t3"));
+            host.Handle("frames 1");
+            Assert.Equal(State.UpdateReady, tournament.Stage);
+            Assert.Equal("t3", tournament.ResetedId);
         }
 
         [Fact]

@@ -225,6 +225,12 @@ namespace Renrebex.BubbleShooterBattle.Controller.Character
             Load(type, false, ref LocalBotCharacterType, ref bcc, true);
             LocalBotCharacterController = bcc;
 
+            // Last unloads the characters, so there is no intro to play.
+            if (type == CharacterDefinition.Type.Last)
+            {
+                return;
+            }
+
             float lastCharacterIntroTime = LastCharacterIntroTime[(int) type];
             if (lastCharacterIntroTime <= 0 || (Time.time - lastCharacterIntroTime > MinIntroTimeout))
             {
@@ -410,7 +416,7 @@ namespace Renrebex.BubbleShooterBattle.Controller.Character
                 RemoteMainCharacterController.SetLoss();
                 RemoteBotCharacterController.SetLoss();
             }
-            else if (Main.Instance.GlobalOptions.EndState == GlobalOptions.EndStateEnum.Loss)
+            else if (endState == GlobalOptions.EndStateEnum.Loss)
             {
                 setSceneChange = true;
                 LocalMainCharacterController.SetLoss();

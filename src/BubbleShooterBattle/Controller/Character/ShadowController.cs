@@ -48,7 +48,8 @@ namespace Renrebex.BubbleShooterBattle.Controller.Character
 
             // Calculate shadow size.
             var totalCenter = Vector3.zero;
-            var shadowBounds = new Bounds();
+            // Starts at the first point, not at the world origin, so the origin is not encapsulated.
+            var shadowBounds = new Bounds(MainCharacterController.ShadowTransforms[0].Transform.position, Vector3.zero);
 
             for (var i = 0; i < MainCharacterController.ShadowTransforms.Length; ++i)
             {
