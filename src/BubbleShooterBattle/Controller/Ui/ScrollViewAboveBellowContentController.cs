@@ -64,26 +64,26 @@ namespace Renrebex.BubbleShooterBattle.Controller.Ui {
 
             // GetWorldCorners orders corners bottom-left, top-left, top-right, bottom-right, so
             // index 0 is the bottom edge and index 2 the top edge.
-            var contentTop = contentCorners[0].y;
-            var contentBottom = contentCorners[2].y;
-            var outerTop = outerCorners[0].y;
-            var outerBottom = outerCorners[2].y;
+            var contentBottom = contentCorners[0].y;
+            var contentTop = contentCorners[2].y;
+            var outerBottom = outerCorners[0].y;
+            var outerTop = outerCorners[2].y;
 
             // World distances are divided by the canvas scale to give sizeDelta units; with scale
             // 0.5, a 40-unit world gap becomes 80.
             var canvasScale = Main.Instance.Canvas.transform.localScale.y;
-            var topSpacingHeight = (outerTop - contentTop) / canvasScale;
             var bottomSpacingHeight = (outerBottom - contentBottom) / canvasScale;
+            var topSpacingHeight = (outerTop - contentTop) / canvasScale;
 
             // The gap measured at the top edges sizes the top fill, and the gap at the bottom
             // edges sizes the bottom fill.
-            TopBackgroundTransform.sizeDelta = new Vector2(TopBackgroundTransform.sizeDelta.x, bottomSpacingHeight + padding);
-            BottomBackgroundTransform.sizeDelta = new Vector2(BottomBackgroundTransform.sizeDelta.x, -topSpacingHeight);
+            TopBackgroundTransform.sizeDelta = new Vector2(TopBackgroundTransform.sizeDelta.x, topSpacingHeight + padding);
+            BottomBackgroundTransform.sizeDelta = new Vector2(BottomBackgroundTransform.sizeDelta.x, -bottomSpacingHeight);
 
             // Each fill is shown only when its height is positive, so an overlapping or flush edge
             // hides it.
-            bool topBackgroundNeeded = bottomSpacingHeight + padding > 0f;
-            bool bottomBackgroundNeeded = -topSpacingHeight > 0f;
+            bool topBackgroundNeeded = topSpacingHeight + padding > 0f;
+            bool bottomBackgroundNeeded = -bottomSpacingHeight > 0f;
 
             TopBackgroundImage.enabled = topBackgroundNeeded;
             BottomBackgroundImage.enabled = bottomBackgroundNeeded;
