@@ -13,7 +13,7 @@ using Renrebex.Util;
 namespace Renrebex.BubbleShooterBattle {
 
     /// <summary>
-    ///  GridConfiguraiton van load values for game configuration param from grid
+    ///  GridConfiguration loads the values of game configuration params from the grid
     /// </summary>
     public class GridConfiguration {
         private const string Tag = "GridConfiguration";
@@ -28,7 +28,7 @@ namespace Renrebex.BubbleShooterBattle {
         public int FriendListSyncIntervalInMinutes = 30;
         public int StateRefreshInterval = 10;
         public int MessagingRefreshInterval = 30;
-        public int FriendlyWaitingTimeIntervalnSeconds = 20;
+        public int FriendlyWaitingTimeIntervalInSeconds = 20;
         public int RankingsRefreshIntervalInSeconds = 86400;
         public int SocialNetworkFriendListUpdateInSeconds = 300;
         public int CostOfEnergy = 10;
@@ -158,13 +158,13 @@ namespace Renrebex.BubbleShooterBattle {
             public const string FriendListSyncIntervalInMinutes = "fSRP";
             public const string InvitedFriendsRewardCap = "iFRC";
             public const string DefaultVideoRewardCap = "vRCNF";
-            public const string RestricedVideoRewardCap = "vRCD";
+            public const string RestrictedVideoRewardCap = "vRCD";
             public const string VideoRewardPeriodInHours = "vRCP";
 
             public const string IapPurchaseConfiguration = "bTSM";
             public const string DefaultConfiguration = "def";
             public const string VariableConfiguration = "var";
-            public const string Thrashold = "thr";
+            public const string Threshold = "thr";
 
             public const string SkipTutorial = "sT";
 
@@ -185,7 +185,7 @@ namespace Renrebex.BubbleShooterBattle {
             public const string NewTournamentImage = "bU";
             public const string EndDate = "eD";
             /// <summary>
-            /// Rank and Reward share the key "r"; the reward loops read the amount through Rank.
+            /// Rank and Reward share the key "r".
             /// </summary>
             public const string Rank = "r";
             public const string BattlePoints = "bP";
@@ -218,8 +218,8 @@ namespace Renrebex.BubbleShooterBattle {
         private void ParseGridConfig(JSONNode data) {
             try {
                 RateAppUrl = data[Params.RateThisAppUrl];
-                // Without "ext", nothing past the rate URL is read. Control still falls through to
-                // the first-grid analytics below, because the return sits inside the try.
+                // Without "ext", nothing past the rate URL is read, and the return also skips the
+                // first-grid analytics below.
                 if (data[Params.Ext] == null) {
                     return;
                 }
@@ -271,8 +271,8 @@ namespace Renrebex.BubbleShooterBattle {
                     if (gridConfig[Params.DefaultVideoRewardCap] != null) {
                         DefaultVideoRewardCap = gridConfig[Params.DefaultVideoRewardCap].AsInt;
                     }
-                    if (gridConfig[Params.RestricedVideoRewardCap] != null) {
-                        RestrictedVideoRewardCap = gridConfig[Params.RestricedVideoRewardCap].AsInt;
+                    if (gridConfig[Params.RestrictedVideoRewardCap] != null) {
+                        RestrictedVideoRewardCap = gridConfig[Params.RestrictedVideoRewardCap].AsInt;
                     }
                     if (gridConfig[Params.VideoRewardPeriodInHours] != null) {
                         VideoRewardPeriodInHours = gridConfig[Params.VideoRewardPeriodInHours].AsInt;
@@ -283,24 +283,22 @@ namespace Renrebex.BubbleShooterBattle {
                 if (data[Params.Ext] != null && data[Params.Ext][Params.IapPurchaseConfiguration] != null) {
                     JSONClass defaultItems = (JSONClass)data[Params.Ext][Params.IapPurchaseConfiguration][Params.DefaultConfiguration];
                     JSONClass variableItems = (JSONClass)data[Params.Ext][Params.IapPurchaseConfiguration][Params.VariableConfiguration];
-                    int threshold = data[Params.Ext][Params.IapPurchaseConfiguration][Params.Thrashold].AsInt;
+                    int threshold = data[Params.Ext][Params.IapPurchaseConfiguration][Params.Threshold].AsInt;
                     // The store configuration is cleared only once the IAP node exists. A response
                     // without it keeps the previous configuration.
                     Main.Instance.StoreManager.PurchaseConfiguration.Clear();
                     // Parsing all possible configurations
-                    foreach (JSONNode presetionNameNode in defaultItems.Childs) {
+                    foreach (JSONNode screenNode in defaultItems.Childs) {
                         var defaultItemsList = new List<string>();
-                        var variableItems2 = new List<string>();
-                        int i;
-                        for (i = 0; i < presetionNameNode.Count; i++) {
-                            defaultItemsList.Add(presetionNameNode[i]);
+                        var variableItemsList = new List<string>();
+                        for (int i = 0; i < screenNode.Count; i++) {
+                            defaultItemsList.Add(screenNode[i]);
                         }
-                        int j;
-                        for (j = 0; j < variableItems[presetionNameNode.Key].Count; j++) {
-                            variableItems2.Add(variableItems[presetionNameNode.Key][j]);
+                        for (int j = 0; j < variableItems[screenNode.Key].Count; j++) {
+                            variableItemsList.Add(variableItems[screenNode.Key][j]);
                         }
-                        var configuration = new StoreManager.ScreenIapConfiguration(threshold, variableItems2, defaultItemsList);
-                        Main.Instance.StoreManager.PurchaseConfiguration.Add(presetionNameNode.Key, configuration);
+                        var configuration = new StoreManager.ScreenIapConfiguration(threshold, variableItemsList, defaultItemsList);
+                        Main.Instance.StoreManager.PurchaseConfiguration.Add(screenNode.Key, configuration);
                     }
                 }
             } catch (Exception) {
@@ -351,26 +349,26 @@ namespace Renrebex.BubbleShooterBattle {
             try {
                 var tournamentConfig = Main.Instance.GridManager.JsonData[Params.Ext][Params.TournamentConfiguration];
 
-                DateTime eDtv = DateTime.UtcNow.AddYears(-1);
+                DateTime endDate = DateTime.UtcNow.AddYears(-1);
 
                 long previousEndTime = 0;
                 long currentEndTime = 0;
                 long nextEndTime = 0;
 
                 if (tournamentConfig[Params.PreviousTournament] != null) {
-                    // TryParseExact's result is ignored. On a parse failure eDtv becomes
+                    // TryParseExact's result is ignored. On a parse failure endDate becomes
                     // DateTime.MinValue, not the seed value one year back, and that converted
                     // value is still stored as the end time.
-                    DateTime.TryParseExact((string)tournamentConfig[Params.PreviousTournament][Params.EndDate], Params.TournamentEndFormat, CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal, out eDtv);
-                    previousEndTime = eDtv.ToTimeMillis();
+                    DateTime.TryParseExact((string)tournamentConfig[Params.PreviousTournament][Params.EndDate], Params.TournamentEndFormat, CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal, out endDate);
+                    previousEndTime = endDate.ToTimeMillis();
                 }
                 if (tournamentConfig[Params.CurrentTournament] != null) {
-                    DateTime.TryParseExact((string)tournamentConfig[Params.CurrentTournament][Params.EndDate], Params.TournamentEndFormat, CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal, out eDtv);
-                    currentEndTime = eDtv.ToTimeMillis();
+                    DateTime.TryParseExact((string)tournamentConfig[Params.CurrentTournament][Params.EndDate], Params.TournamentEndFormat, CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal, out endDate);
+                    currentEndTime = endDate.ToTimeMillis();
                 }
                 if (tournamentConfig[Params.NextTournament] != null) {
-                    DateTime.TryParseExact((string)tournamentConfig[Params.NextTournament][Params.EndDate], Params.TournamentEndFormat, CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal, out eDtv);
-                    nextEndTime = eDtv.ToTimeMillis();
+                    DateTime.TryParseExact((string)tournamentConfig[Params.NextTournament][Params.EndDate], Params.TournamentEndFormat, CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal, out endDate);
+                    nextEndTime = endDate.ToTimeMillis();
                 }
 
                 // Start both cursors at the tournament config root; each branch below moves them
@@ -400,20 +398,20 @@ namespace Renrebex.BubbleShooterBattle {
                     Main.Instance.TournamentManager.PreviousResetTime = previousEndTime;
                 }
 
-                TournamentManager.CurrentId = (string)current[Params.Id];
-                TournamentManager.PreviousResetDateFormatted = (string)previous[Params.LocalizedEndDate];
+                TournamentManager.CurrentId = current[Params.Id];
+                TournamentManager.PreviousResetDateFormatted = previous[Params.LocalizedEndDate];
                 if (current[Params.Name] != null) {
-                    TournamentManager.CurrentName = (string)current[Params.Name];
+                    TournamentManager.CurrentName = current[Params.Name];
                 }
                 if (current[Params.TournamentHeader] != null) {
-                    TournamentManager.CurrentImageUrl = (string)current[Params.TournamentHeader][Params.NewTournamentImage];
+                    TournamentManager.CurrentImageUrl = current[Params.TournamentHeader][Params.NewTournamentImage];
                     MainUiController.PreloadRawImage(TournamentManager.CurrentImageUrl);
                 }
                 if (previous[Params.Name] != null) {
-                    TournamentManager.PreviousName = (string)previous[Params.Name];
+                    TournamentManager.PreviousName = previous[Params.Name];
                 }
                 if (previous[Params.TournamentHeader] != null) {
-                    TournamentManager.PreviousImageUrl = (string)previous[Params.TournamentHeader][Params.NewTournamentImage];
+                    TournamentManager.PreviousImageUrl = previous[Params.TournamentHeader][Params.NewTournamentImage];
                     MainUiController.PreloadRawImage(TournamentManager.PreviousImageUrl);
                 }
                 var rewardGroups = current[Params.RewardGroups] as JSONArray;
@@ -423,14 +421,14 @@ namespace Renrebex.BubbleShooterBattle {
                 for (int i = 0; i < rewardGroups.Count; i++) {
                     TournamentManager.TournamentRewards[i].Modify(
                         current[Params.RewardGroups][i][Params.LowerBattlePoints].AsInt,
-                        current[Params.RewardGroups][i][Params.Rank][Params.Amount].AsInt);
+                        current[Params.RewardGroups][i][Params.Reward][Params.Amount].AsInt);
                 }
 
                 rewardGroups = previous[Params.RewardGroups] as JSONArray;
                 for (int i = 0; i < previous[Params.RewardGroups].Count; i++) {
                     TournamentManager.PreviousTournamentRewards[i].Modify(
                         previous[Params.RewardGroups][i][Params.LowerBattlePoints].AsInt,
-                        previous[Params.RewardGroups][i][Params.Rank][Params.Amount].AsInt);
+                        previous[Params.RewardGroups][i][Params.Reward][Params.Amount].AsInt);
                 }
                 // Set only after both reward loops finish. Any exception before this point, such
                 // as a missing reward group array or an index out of range, leaves the default
