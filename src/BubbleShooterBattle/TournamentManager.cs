@@ -74,9 +74,9 @@ namespace Renrebex.BubbleShooterBattle
 
 				public bool Claimed { get; set; }
 
-				public TournamentManager.TournamentState Stage { get; set; }
+				public TournamentState Stage { get; set; }
 
-				public TournamentManager.TournamentWillEndDelegate TournamentWillEnd;
+				public TournamentWillEndDelegate TournamentWillEnd;
 
 				public TournamentReward[] TournamentRewards;
 
@@ -88,7 +88,7 @@ namespace Renrebex.BubbleShooterBattle
 
 				private int preResetBattleRank = 0;
 
-				private int retryCounter = 3;
+				private int retryLimit = 3;
 				private string IgnoredTournament;
 
 				public int ResetedUserStateRequestCounter = 0;
@@ -101,9 +101,9 @@ namespace Renrebex.BubbleShooterBattle
 
 				public void Init ()
 				{
-						Stage = TournamentManager.TournamentState.Normal;
-						Main.Instance.MessagingManager.OnMessagesPull += new MessagingManager.OnMessagesPullDelegate (OnMessageReceived);
-						Main.Instance.MultiplayerManager.Backend.OnSocialUsersSynced += new AbstractMultiplayerBackend.OnFriendsConnectedDelegate (OnSocialFriendsSynced);
+						Stage = TournamentState.Normal;
+						Main.Instance.MessagingManager.OnMessagesPull += OnMessageReceived;
+						Main.Instance.MultiplayerManager.Backend.OnSocialUsersSynced += OnSocialFriendsSynced;
 						PreviousHeaderColor = new Color (0, 0, 0, 0);
 						CurrentHeaderColor = new Color (0, 0, 0, 0);
 						AllTimeHeaderColor = new Color (0, 0, 0, 0);
@@ -228,13 +228,13 @@ namespace Renrebex.BubbleShooterBattle
 				}
 
 				/// <summary>
-				/// The user-state request is tried at most retryCounter (3) times. After that the
+				/// The user-state request is tried at most retryLimit (3) times. After that the
 				/// update is abandoned and the tournament is ignored.
 				/// </summary>
 				public void TryFetchUnclaimedUserState ()
 				{
 						//request unclamed user state first
-						if (ResetedUserStateRequestCounter < retryCounter) {
+						if (ResetedUserStateRequestCounter < retryLimit) {
 								ResetedUserStateRequestCounter++;
 								Main.Instance.MultiplayerManager.Backend.UpdateUserState (true, false);
 								// The counter was incremented just above, so this is always true
@@ -299,9 +299,9 @@ namespace Renrebex.BubbleShooterBattle
 
 						if (Main.Instance.Tracker.IsTrackAll) {
 								Main.Instance.Tracker.PostHit (new EventBuilder ("Gems earn", "Tournament").SetLabel (ResetedId)
-										.SetCustomMetric (22, (float)Reward)
-										.SetCustomDimension (32, (long)Main.Instance.GlobalOptions.LocalUser.Diamonds)
-										.SetCustomDimension (48, (long)Main.Instance.GlobalOptions.LocalUser.Level).Params);
+										.SetCustomMetric (22, Reward)
+										.SetCustomDimension (32, Main.Instance.GlobalOptions.LocalUser.Diamonds)
+										.SetCustomDimension (48, Main.Instance.GlobalOptions.LocalUser.Level).Params);
 						}
 				}
 
@@ -338,10 +338,10 @@ namespace Renrebex.BubbleShooterBattle
 								}
 						}
 						// If no end message has arrived yet, messages are pulled again, up to
-						// retryCounter times, before the update is cancelled.
+						// retryLimit times, before the update is cancelled.
 						if (Stage == TournamentState.NeedUpdate) {
 								TournamentEndMessageRequestCounter++;
-								if (TournamentEndMessageRequestCounter < retryCounter) {
+								if (TournamentEndMessageRequestCounter < retryLimit) {
 										Main.Instance.MessagingManager.UpdateMessages (true);
 								} else {
 										CancelUpdate ();
