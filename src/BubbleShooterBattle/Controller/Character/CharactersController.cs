@@ -494,7 +494,7 @@ namespace Renrebex.BubbleShooterBattle.Controller.Character
         public void UpdateRemoteBackgroundIndex()
         {
             // Yields 0 to 99 inclusive.
-            RemoteBackgroundIndex = UnityEngine.Random.Range(0, 100);
+            RemoteBackgroundIndex = Random.Range(0, 100);
         }
 
         public void SetLocalBattleStance()
